@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using quavilin;
 
 /// <summary>
 /// 单独控制游戏相关的逻辑
