@@ -279,7 +279,7 @@ public class 游戏管理器 : MonoBehaviour
                 // is skipped when the cell is off the board, occupied, or holds the player.
                 if (车体方向数组[0] == "上")
                 {
-                    if (车头Y - 1 > 0 && 获取物体(车头X, 车头Y - 1) == null)
+                    if (车头Y - 1 >= 0 && 获取物体(车头X, 车头Y - 1) == null)
                         if (车头X != 当前X || 车头Y - 1 != 当前Y)
                             车身移动("上", "上");
                 }
@@ -294,7 +294,7 @@ public class 游戏管理器 : MonoBehaviour
                 }
                 else if (车体方向数组[0] == "左")
                 {
-                    if (车头X - 1 > 0 && 获取物体(车头X - 1, 车头Y) == null)
+                    if (车头X - 1 >= 0 && 获取物体(车头X - 1, 车头Y) == null)
                         if (车头X - 1 != 当前X || 车头Y != 当前Y)
                             车身移动("左", "左");
                 }
