@@ -16,15 +16,24 @@ public static class 程序
 
     static void Main()
     {
-        游戏管理器 游戏 = 场景.搭建();
-        运行(0.25f);
-        打印(游戏);
+        游戏管理器 游戏 = 启动();
+        Console.WriteLine(画面(游戏));
         string 命令;
         while (!Application.isQuitting && (命令 = Console.ReadLine()) != null)
         {
             执行(游戏, 命令);
-            打印(游戏);
+            Console.WriteLine(画面(游戏));
         }
+    }
+
+    /// <summary>
+    /// 搭建场景，先过0.25秒，让各脚本的 Start 运行
+    /// </summary>
+    public static 游戏管理器 启动()
+    {
+        游戏管理器 游戏 = 场景.搭建();
+        运行(0.25f);
+        return 游戏;
     }
 
     /// <summary>
@@ -72,20 +81,16 @@ public static class 程序
     /// <summary>
     /// 主菜单：一行镜头和两列背景火车车头的位置；关卡中：一行状态，再加7行11格的棋盘
     /// </summary>
-    static void 打印(游戏管理器 游戏)
+    public static string 画面(游戏管理器 游戏)
     {
         string 镜头 = 游戏.游戏镜头.enabled ? "游戏镜头" : "游戏镜头2";
         if (!游戏.游戏开始)
         {
-            Console.WriteLine($"主菜单  {镜头}  游戏镜头{坐标(游戏.游戏镜头.transform.position)}  一号列车{坐标(游戏.一号车体数组[0].transform.position)}  二号列车{坐标(游戏.二号车体数组[0].transform.position)}");
-            return;
+            return $"主菜单  {镜头}  游戏镜头{坐标(游戏.游戏镜头.transform.position)}  一号列车{坐标(游戏.一号车体数组[0].transform.position)}  二号列车{坐标(游戏.二号车体数组[0].transform.position)}";
         }
         string 按钮 = 游戏.下一关按钮.anchoredPosition3D.y == 0f ? "在视野内" : "不在视野内";
-        Console.WriteLine($"关卡 {游戏.关卡管理器.当前关卡}  绳子长度 {游戏.绳子长度}  可以移动 {游戏.可以移动}  下一关按钮{按钮}  {镜头}");
-        for (int Y = 0; Y < 7; Y++)
-        {
-            Console.WriteLine(string.Concat(Enumerable.Range(0, 11).Select(X => 格子(游戏, X, Y))));
-        }
+        string 状态 = $"关卡 {游戏.关卡管理器.当前关卡}  绳子长度 {游戏.绳子长度}  可以移动 {游戏.可以移动}  下一关按钮{按钮}  {镜头}";
+        return 状态 + string.Concat(Enumerable.Range(0, 7).Select(Y => "\n" + string.Concat(Enumerable.Range(0, 11).Select(X => 格子(游戏, X, Y)))));
     }
 
     static string 坐标(Vector3 位置) => $"({位置.x:0.00}, {位置.y:0.00})";
