@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -59,7 +60,7 @@ public static class 程序
         {
             游戏.结束游戏();
         }
-        else if (词.Length == 2 && 词[0] == "wait" && float.TryParse(词[1], out float 秒))
+        else if (词.Length == 2 && 词[0] == "wait" && float.TryParse(词[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float 秒))
         {
             运行(秒);
         }
