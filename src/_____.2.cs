@@ -23,6 +23,7 @@ public class 游戏管理器 : MonoBehaviour
     public Camera 游戏镜头;//游戏镜头
     public Camera 游戏镜头2;//游戏镜头-已开始
     public bool 镜头移动;//镜头可以移动
+    Coroutine 镜头移动协程;//镜头随机移动的下一次调用
     public RectTransform 主菜单;//主菜单
     public RectTransform 游戏UI;//游戏UI
     public RectTransform 下一关按钮;//下一关按钮
@@ -1303,7 +1304,7 @@ public class 游戏管理器 : MonoBehaviour
             // and rarely reaches a target.
             游戏镜头.transform.DOMove(new Vector3(X, Y, -10), 12f);
             //延迟再次调用当前函数
-            StartCoroutine(关卡管理器.DelayToInvokeDo(() =>
+            镜头移动协程 = StartCoroutine(关卡管理器.DelayToInvokeDo(() =>
             {
                 镜头随机移动();
             }, 4f));
@@ -1347,7 +1348,12 @@ public class 游戏管理器 : MonoBehaviour
         {
             游戏镜头.enabled = true;
             游戏镜头2.enabled = false;
-            // Restarts the drift only after 镜头移动 is set again, since the loop checks that flag.
+            // Stops the call still scheduled from before, so only one drift loop runs, then restarts
+            // the drift only after 镜头移动 is set again, since the loop checks that flag.
+            if (镜头移动协程 != null)
+            {
+                StopCoroutine(镜头移动协程);
+            }
             镜头随机移动();
         }, 0.5f));
     }

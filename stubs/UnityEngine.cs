@@ -260,6 +260,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(routine);
+
+        public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutine(routine);
     }
 
     /// <summary>
@@ -305,7 +307,7 @@ namespace UnityEngine
             }
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
-                if (coroutine.resumeAt <= time)
+                if (coroutine.resumeAt <= time && coroutines.Contains(coroutine))
                 {
                     Resume(coroutine);
                 }
@@ -323,6 +325,14 @@ namespace UnityEngine
             coroutines.Add(coroutine);
             Resume(coroutine);
             return coroutine;
+        }
+
+        /// <summary>
+        /// A stopped coroutine is not resumed again, even later in the frame that stops it.
+        /// </summary>
+        internal static void StopCoroutine(Coroutine coroutine)
+        {
+            coroutines.Remove(coroutine);
         }
 
         static void Resume(Coroutine coroutine)

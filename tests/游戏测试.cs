@@ -122,6 +122,14 @@ public class 游戏测试
         Vector3 镜头 = 游戏.游戏镜头.transform.position;
         按("wait 1");
         Assert.NotEqual(镜头, 游戏.游戏镜头.transform.position);
+
+        // 在主菜单上再按Esc：漂移半秒后从头开始，旧的循环不再换目标，之后3.5秒镜头匀速移向同一个目标
+        按("esc", "wait 0.25");
+        Vector3 起点 = 游戏.游戏镜头.transform.position;
+        按("wait 1.5");
+        Vector3 中点 = 游戏.游戏镜头.transform.position;
+        按("wait 1.5");
+        Assert.InRange((中点 - (起点 + 游戏.游戏镜头.transform.position) * 0.5f).magnitude, 0f, 0.001f);
     }
 
     [Fact]
